@@ -32,14 +32,14 @@ public class Shop : MonoBehaviour
         if (PlayerPrefs.GetInt("ilkGiris") != 1)
         {
             PlayerPrefs.SetInt("ilkGiris", 1);
-            PlayerPrefs.SetString("newGame", CrossAd.feedText);
+            PlayerPrefs.SetString("newGame", RatingManager.feedText);
             Debug.Log(PlayerPrefs.GetString("newGame"));
         }
         // A changed promoted-game text means a new cross-promotion, so the download reward is
         // re-armed and both badges are shown again.
-        if (PlayerPrefs.GetString("newGame") != CrossAd.feedText)
+        if (PlayerPrefs.GetString("newGame") != RatingManager.feedText)
         {
-            PlayerPrefs.SetString("newGame", CrossAd.feedText);
+            PlayerPrefs.SetString("newGame", RatingManager.feedText);
             PlayerPrefs.SetString("Download", "False");
             Debug.Log(PlayerPrefs.GetString("newGame"));
             unlem.SetActive(true);
