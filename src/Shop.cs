@@ -46,6 +46,7 @@ public class Shop : MonoBehaviour
             unlem2.SetActive(true);
         }
         tMoney = FindObjectOfType<T_Money>();
+        StartCoroutine(buttonGizle());
     }
 
     // Update is called once per frame
@@ -136,18 +137,20 @@ public class Shop : MonoBehaviour
     public void Rate()
     {
         Application.OpenURL("market://details?id=" + Application.bundleIdentifier);
+        PlayerPrefs.SetString("Rate", "True");
         
 
     }
     public void Download()
     {
         adsManager.StartAppRewarded();
+        PlayerPrefs.SetString("Download", "True");
         tMoney.SetMoney(600);
         tMoney.UpdateDisplay();
     }
     public void Watch()
     {
-        if (PlayerPrefs.GetString("Wach") != "True")
+        if (PlayerPrefs.GetString("Watch") != "True")
         {
             PlayerPrefs.SetString("Watch", "True");
         }
