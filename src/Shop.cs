@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Heyzap;
 
 public class Shop : MonoBehaviour
 {
@@ -126,8 +127,9 @@ public class Shop : MonoBehaviour
 
     public void Rewarded()
     {
-        
+        bool adReady = HZVideoAd.IsAvailable();
         adsManager.Inter();
+        if (!adReady) return;
         tMoney.SetMoney(200);
         tMoney.UpdateDisplay();
       
@@ -143,7 +145,9 @@ public class Shop : MonoBehaviour
     }
     public void Download()
     {
+        bool adReady = HZIncentivizedAd.IsAvailable();
         adsManager.StartAppRewarded();
+        if (!adReady) return;
         PlayerPrefs.SetString("Download", "True");
         tMoney.SetMoney(600);
         tMoney.UpdateDisplay();

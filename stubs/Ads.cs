@@ -1,5 +1,6 @@
 // Stand-ins for the Heyzap, StartApp and Google Mobile Ads plug-ins: no ads are served; each call prints what it did.
 using System;
+using UnityEngine;
 
 namespace Heyzap
 {
@@ -16,22 +17,22 @@ namespace Heyzap
         public static void ShowWithOptions(HZBannerShowOptions options) => Console.WriteLine("Heyzap banner at " + options.Position);
     }
 
-    /// <summary>Fetch makes one ad available; Show shows it and uses it up.</summary>
+    /// <summary>Fetch makes one ad available a frame later; Show shows it and uses it up.</summary>
     public class HZAd<T>
     {
-        static bool available;
-        public static bool IsAvailable() => available;
+        static float? fetched;
+        public static bool IsAvailable() => fetched < Engine.time;
 
         public static void Fetch()
         {
             Console.WriteLine(typeof(T).Name + " fetched");
-            available = true;
+            fetched ??= Engine.time;
         }
 
         public static void Show()
         {
-            Console.WriteLine(typeof(T).Name + (available ? " shown" : ": none to show"));
-            available = false;
+            Console.WriteLine(typeof(T).Name + (IsAvailable() ? " shown" : ": none to show"));
+            fetched = null;
         }
     }
 
@@ -58,8 +59,5 @@ namespace GoogleMobileAds.Api
     public class AdSize { public static readonly AdSize SmartBanner = new(); }
     public class AdRequest { public class Builder { public AdRequest Build() => new(); } }
 
-    public class BannerView(string adUnitId, AdSize size, AdPosition position)
-    {
-        public void LoadAd(AdRequest request) => Console.WriteLine($"AdMob banner {adUnitId} loading at {position}");
-    }
+    public class BannerView(string adUnitId, AdSize size, AdPosition position) { public void LoadAd(AdRequest request) { } }
 }

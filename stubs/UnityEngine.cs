@@ -140,7 +140,4 @@ namespace UnityEngine.UI
     }
 }
 
-namespace UnityEngine.Advertisements
-{
-    public static class Advertisement { }
-}
+namespace UnityEngine.Advertisements { }

@@ -138,6 +138,7 @@ public class GarageTests
     {
         Program.Run(0.1f);
         shop.Rewarded();
+        shop.Rewarded();
         Assert.Contains("HZVideoAd shown", output.ToString());
         Assert.Equal("200", Money);
     }
@@ -155,6 +156,7 @@ public class GarageTests
     public void DownloadPays600ThenHidesDownloadButtonAndPays10000()
     {
         Program.Run(1.5f);
+        shop.Download();
         shop.Download();
         Assert.Contains("HZIncentivizedAd shown", output.ToString());
         Assert.Equal("600", Money);
