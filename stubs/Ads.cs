@@ -1,4 +1,4 @@
-// Stand-ins for the Heyzap, StartApp and Google Mobile Ads plug-ins: no ads are served; each call prints what it did.
+// Stand-ins for the Heyzap, StartApp and Google Mobile Ads plug-ins: no ads are served; most calls print what they did.
 using System;
 using UnityEngine;
 
