@@ -76,7 +76,7 @@ public class AdsManager : MonoBehaviour
 
 
 
-    public void Inter()
+    public bool Inter()
     {
         if (HZVideoAd.IsAvailable())
         {
@@ -84,12 +84,14 @@ public class AdsManager : MonoBehaviour
             // Fetching right after Show starts loading the next video, so a later Inter call can
             // find one available.
             HZVideoAd.Fetch();
+            return true;
         }
         else
         {
             HZVideoAd.Fetch();
             HZVideoAd.Show();
             HZVideoAd.Fetch();
+            return false;
         }
         
     }
@@ -97,19 +99,21 @@ public class AdsManager : MonoBehaviour
     
 
 
-    public void StartAppRewarded()
+    public bool StartAppRewarded()
     {
        
         if (HZIncentivizedAd.IsAvailable())
         {
             HZIncentivizedAd.Show();
             HZIncentivizedAd.Fetch();
+            return true;
         }
         else
         {
             HZIncentivizedAd.Fetch();
             HZIncentivizedAd.Show();
             HZIncentivizedAd.Fetch();
+            return false;
         }
         
 

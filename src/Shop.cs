@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Heyzap;
 
 public class Shop : MonoBehaviour
 {
@@ -127,9 +126,7 @@ public class Shop : MonoBehaviour
 
     public void Rewarded()
     {
-        bool adReady = HZVideoAd.IsAvailable();
-        adsManager.Inter();
-        if (!adReady) return;
+        if (!adsManager.Inter()) return;
         tMoney.SetMoney(200);
         tMoney.UpdateDisplay();
       
@@ -145,9 +142,7 @@ public class Shop : MonoBehaviour
     }
     public void Download()
     {
-        bool adReady = HZIncentivizedAd.IsAvailable();
-        adsManager.StartAppRewarded();
-        if (!adReady) return;
+        if (!adsManager.StartAppRewarded()) return;
         PlayerPrefs.SetString("Download", "True");
         tMoney.SetMoney(600);
         tMoney.UpdateDisplay();
